@@ -83,6 +83,9 @@ public partial class nonlocal {
             throw new Exception("failed assertion on line 33");
         }
     }
+    public static void test7__test8(long[] c) {
+        c[0] = 0;
+    }
     public static void test9(ref long c) {
         test9__test9helper(ref c);
     }
