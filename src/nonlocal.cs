@@ -53,7 +53,7 @@ public partial class nonlocal {
         return c;
     }
     public static void test3__test4(ref long c) {
-        test3__test3__test4__test5(ref c);
+        test3__test4__test5(ref c);
         // Passing a copy keeps test's write of 2 from reaching c, so c must still be 4 on the next
         // check.
         long t4 = c;
@@ -61,17 +61,17 @@ public partial class nonlocal {
         if (!(c == 4)) {
             throw new Exception("failed assertion on line 21");
         }
-        test3__test3__test4__test6(ref c);
+        test3__test4__test6(ref c);
         if (!(c == 3)) {
             throw new Exception("failed assertion on line 23");
         }
     }
-    public static void test3__test3__test4__test5(ref long c) {
+    public static void test3__test4__test5(ref long c) {
         if (!(c == 4)) {
             throw new Exception("failed assertion on line 15");
         }
     }
-    public static void test3__test3__test4__test6(ref long c) {
+    public static void test3__test4__test6(ref long c) {
         long d = 3;
         c = d;
     }
@@ -110,17 +110,17 @@ public partial class nonlocal {
         // checked makes an overflowing sum throw instead of wrapping.
         return checked(c + d);
     }
-    public static long test10__test10__test12__test13(long c, ref long d) {
+    public static long test10__test12__test13(long c, ref long d) {
         return checked(c + d);
     }
     public static long test10__test12(ref long c) {
         // First call gives 1 + 1 = 2, stored back into c; the return then gives 2 + 2 = 4.
-        long t20 = test10__test10__test12__test13(c, ref c);
+        long t20 = test10__test12__test13(c, ref c);
         c = t20;
         if (!(c == 2)) {
             throw new Exception("failed assertion on line 50");
         }
-        return test10__test10__test12__test13(c, ref c);
+        return test10__test12__test13(c, ref c);
     }
     public static void test13(ref Nonlocals c) {
         test13__test14(ref c);
