@@ -44,8 +44,7 @@ public partial class nonlocal {
         return c;
     }
     public static void test__test2(ref long c) {
-        long d = 2;
-        c = d;
+        c = 2;
     }
     public static long test3() {
         long c = 4;
@@ -72,12 +71,10 @@ public partial class nonlocal {
         }
     }
     public static void test3__test4__test6(ref long c) {
-        long d = 3;
-        c = d;
+        c = 3;
     }
     public static void test7() {
-        long[] c = null;
-        c = new long[]{1, 2, 3};
+        long[] c = new long[]{1, 2, 3};
         test7__test8(c);
         if (c[0] != 0) {
             throw new Exception("failed assertion on line 33");
@@ -90,8 +87,7 @@ public partial class nonlocal {
         test9__test9helper(ref c);
     }
     public static void test9__test9helper(ref long c) {
-        long d = 0;
-        c = d;
+        c = 0;
     }
     public static void test10() {
         long c = 1;
@@ -126,8 +122,7 @@ public partial class nonlocal {
         test13__test14(ref c);
     }
     public static void test13__test14(ref Nonlocals c) {
-        Nonlocals d = null;
-        c = d;
+        c = null;
     }
     /// <summary>
     /// Receives the enclosing object plus a ref to each outer variable it assigns, so both writes
@@ -135,10 +130,8 @@ public partial class nonlocal {
     /// </summary>
     public static void Nonlocals__testMethod__testMethod2(Nonlocals c, ref long d, ref long e) {
         c.testMethod3();
-        long f = 3;
-        d = f;
-        long g = 3;
-        e = g;
+        d = 3;
+        e = 3;
     }
 }
 public class Nonlocals {
